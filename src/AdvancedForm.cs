@@ -450,6 +450,10 @@ namespace IxveZa
             // would be lost. 
         }
 
+        private void AdvancedForm_Load(object sender, EventArgs e)
+        {
+        }
+
         private void btnOK_Click(object sender, EventArgs e)
         {
             string Msg, Err;
@@ -551,6 +555,14 @@ namespace IxveZa
                     DE.SetFolderName(folderBrowserDialog1.SelectedPath);
                     tbxImgFolder.Text = DE.GetFolderName();
                 }
+            }
+        }
+
+        private void cbxLut_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            using (DigitizeEngine DE = new DigitizeEngine())
+            {
+                DE.SetScanLUTIndex(cbxLut.SelectedIndex);
             }
         }
 
