@@ -187,11 +187,12 @@ namespace IxveZa.Tests
 
             Click("btnDirBrowser", "Cancel");
             Assert.Equal("typed", tbxImgFolder.Text);
-            Assert.Single(sent.ToString().Split('\n'), line => line.Trim() == szSetFolder);
+            Func<int> timesSet = () => Array.FindAll(sent.ToString().Split('\n'), line => line.Trim() == szSetFolder).Length;
+            Assert.Equal(1, timesSet());
 
             Click("btnDirBrowser", "OK");
             Assert.Equal(szFolder, tbxImgFolder.Text);
-            Assert.Equal(2, Array.FindAll(sent.ToString().Split('\n'), line => line.Trim() == szSetFolder).Length);
+            Assert.Equal(2, timesSet());
         }
 
         [Fact]
