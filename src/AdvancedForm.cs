@@ -499,7 +499,7 @@ namespace IxveZa
                         {
                             Err = "TeltaNia";
                             Msg = "Warning: Average count must be between 1 and 64 setting to 1. ";
-                            DialogResult result = MessageBox.Show(Msg, Err);
+                            MessageBox.Show(Msg, Err);
                             gAvgCnt = 1;
                         }
                         // Averaging is sent to the engine only while its text box is visible.
@@ -515,7 +515,7 @@ namespace IxveZa
                         {
                             Err = "TeltaNia";
                             Msg = "Warning: Scan must be 1 to 200 inches setting to 51. ";
-                            DialogResult result = MessageBox.Show(Msg, Err);
+                            MessageBox.Show(Msg, Err);
                             gInches = 51;
                         }
                         DE.SetInches(gInches);
