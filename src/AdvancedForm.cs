@@ -457,7 +457,6 @@ namespace IxveZa
         private void btnOK_Click(object sender, EventArgs e)
         {
             string Msg, Err;
-            bool val = true;
             using (DigitizeEngine DE = new DigitizeEngine())
             {
                 //Save Settings into the registry
@@ -503,7 +502,7 @@ namespace IxveZa
                             gAvgCnt = 1;
                         }
                         // Averaging is sent to the engine only while its text box is visible.
-                        if (tbxAvgCnt.Visible == val)
+                        if (tbxAvgCnt.Visible)
                            DE.SetAverageCount(gAvgCnt);
 
                         int nInches;
