@@ -198,7 +198,6 @@ namespace IxveZa.Tests
         [Fact]
         public void SavedBool_IsOffOnlyForTheExactTextFalse()
         {
-            string[] szNames = { "12BitHigh", "WhiteIsZero", "InvertDisplay", "TkLogging", "DSMode" };
             Save("12BitHigh", "False", "WhiteIsZero", "False", "InvertDisplay", "False", "TkLogging", "False", "DSMode", "False");
             Open();
             DigitizeEngine DE = new DigitizeEngine();
